@@ -1,8 +1,6 @@
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 
 namespace PhoneApp2
@@ -50,7 +48,7 @@ namespace PhoneApp2
         }
         void refreshoptions()
         {
-            if (dead == 0)
+            if (dead == 0 || dead == 10)
             {
                 if (room == 0)
                 {
