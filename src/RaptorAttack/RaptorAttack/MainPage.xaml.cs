@@ -277,7 +277,6 @@ namespace PhoneApp2
                 placedSteak = false;
                 hasSteak = false;
                 hasKnife = false;
-                room = 0;
                 firsttime = true;
                 refreshoptions();
             }
